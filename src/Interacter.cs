@@ -14,7 +14,7 @@ public class Interacter : MonoBehaviour
     void OnMouseUpAsButton()
     {
         Debug.Log("WAAHH");
-        call(null);
+        call(GameObject.Find("Player1"));
     }
     public void call(GameObject player)
     {
