@@ -94,6 +94,7 @@ public class PlayerTests
         Scenes.Play("L_XAxis_1=1 60 L_XAxis_1=0 TriggersR_1=1 1 TriggersR_1=0 L_XAxis_1=1 40");
         Assert.Equal(40f, worker.transform.position.x);
         Assert.True(Flipped(worker));
+        Assert.StartsWith("Hacker", worker.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
         Scenes.Play("L_XAxis_1=-1 14 L_XAxis_1=0 TriggersR_1=1 1 TriggersR_1=0 L_XAxis_1=-1 40");
         Assert.Equal(40f, worker.transform.position.x);
 

@@ -72,7 +72,7 @@ namespace UnityEngine
         }
 
         // A message is a method found by name, private or declared by a base class; what it throws is logged, as Unity does.
-        public static void Call(object target, string method)
+        internal static void Call(object target, string method)
         {
             for (var t = target.GetType(); t != null; t = t.BaseType)
             {
