@@ -31,15 +31,10 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (var b in behaviours.Where(b => b.started))
+            foreach (var message in new[] { "FixedUpdate", "Update" })
             {
-                if (Live(b))
-                    Call(b, "FixedUpdate");
-            }
-            foreach (var b in behaviours.Where(b => b.started))
-            {
-                if (Live(b))
-                    Call(b, "Update");
+                foreach (var b in behaviours.Where(b => b.started && Live(b)))
+                    Call(b, message);
             }
             while (destroyed.Count > 0)
             {
