@@ -91,7 +91,7 @@ public class MainRessources : MonoBehaviour
 
     bool runBulletHell(int pLvL)
     {
-        if (!blocked)
+        if (!blocked || camera.activeSelf)
         {
             blocked = true;
             camera.SetActive(false);

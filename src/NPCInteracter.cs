@@ -40,7 +40,7 @@ public class NPCInteracter : Interacter
                 timtim = 0;
             }
             toggl++;
-            if (toggl == 4)
+            if (toggl >= 4)
                 toggl = 0;
 
             if (toggl == 0)

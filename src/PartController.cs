@@ -104,12 +104,13 @@ public class PartController : MonoBehaviour
                 var go = Instantiate(WinScreen, transform);
                 var quat = go.transform.rotation;
                 quat.SetEulerAngles(Vector3.zero);
+                go.transform.rotation = quat;
                 go.transform.position = new Vector3(0, 0, -1.5f);
             }
             else
             {
                 var go = Instantiate(LostScreen, transform);
-                go.transform.rotation.SetEulerAngles(Vector3.zero);
+                go.transform.eulerAngles = Vector3.zero;
                 go.transform.position = new Vector3(0, 0, -1.5f);
             }
 

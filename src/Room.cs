@@ -92,6 +92,8 @@ public class Room : MonoBehaviour
         {
             string Name = arb[i].GetComponent<Worker>().Name;
             int Indey = MoneyGain_s.IndexOf(Name);
+            if (Indey < 0)
+                continue;
             Money += MoneyGain_i[Indey];
         }
         return Money;

@@ -37,9 +37,12 @@ public class MinigameTests
         return wheel;
     }
 
+    // The screen that the stopped wheel shows stands upright
     static string Screen(PartController wheel)
     {
-        return wheel.transform.GetChild(wheel.transform.childCount - 1).gameObject.name;
+        var screen = wheel.transform.GetChild(wheel.transform.childCount - 1);
+        Assert.Equal(0f, screen.eulerAngles.z);
+        return screen.gameObject.name;
     }
 
     [Fact]

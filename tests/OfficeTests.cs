@@ -97,10 +97,12 @@ public class OfficeTests
         Object.Instantiate(coder).transform.position = new Vector3(21, 5, 0);
         Object.Instantiate(coder).transform.position = new Vector3(39, -5, 0);
         Assert.Equal(160, room.getMoneyGain());
+        room.MoneyGain_s.Remove("Coder");
+        Assert.Equal(100, room.getMoneyGain());
     }
 
     [Fact]
-    public void ThePoliceRaidStartsTheBulletHellOnce()
+    public void ThePoliceRaidStartsOneBulletHellAtATime()
     {
         main.Polizei = 95;
         Scenes.Play("250");
@@ -112,6 +114,15 @@ public class OfficeTests
         Scenes.Play("250");
         Assert.Equal(new[] { "BulletHell" }, SceneManager.loaded);
         Assert.Equal(2, main.PolizeiLvL);
+
+        // The bullet hell ends and gives the office back
+        SceneManager.loaded.Clear();
+        main.camera.SetActive(true);
+        main.zoom.SetActive(true);
+        player.GetComponent<PlayerController>().disabled = false;
+        main.Polizei = 95;
+        Scenes.Play("250");
+        Assert.Equal(new[] { "BulletHell" }, SceneManager.loaded);
     }
 
     [Fact]

@@ -91,10 +91,13 @@ public class PlayerTests
     public void AWorkerFollowsPlayer1UntilToldAgain()
     {
         var worker = GameObject.Find("Hacker(Clone)");
-        Scenes.Play("L_XAxis_1=1 60 L_XAxis_1=0 TriggersR_1=1 1 TriggersR_1=0 L_XAxis_1=1 40");
+        Scenes.Play("L_XAxis_1=1 60 L_XAxis_1=0 TriggersR_1=1 1 TriggersR_1=0 L_XAxis_1=1 39");
+        var sprite = worker.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
+        Scenes.Play("1");
         Assert.Equal(40f, worker.transform.position.x);
         Assert.True(Flipped(worker));
-        Assert.StartsWith("Hacker", worker.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
+        Assert.StartsWith("Hacker", sprite.name);
+        Assert.NotSame(sprite, worker.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite);
         Scenes.Play("L_XAxis_1=-1 14 L_XAxis_1=0 TriggersR_1=1 1 TriggersR_1=0 L_XAxis_1=-1 40");
         Assert.Equal(40f, worker.transform.position.x);
 

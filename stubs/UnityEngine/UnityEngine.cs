@@ -224,7 +224,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 localPosition;
-        public Vector3 eulerAngles;
+        public Vector3 localEulerAngles;
         public Vector3 localScale = new Vector3(1, 1, 1);
         internal List<Transform> children = new List<Transform>();
         Transform parentTransform;
@@ -250,9 +250,17 @@ namespace UnityEngine
             }
         }
 
+        // The game turns about z alone, so the angles add up along the parents
+        public Vector3 eulerAngles
+        {
+            get { return parentTransform == null ? localEulerAngles : Wrap(parentTransform.eulerAngles + localEulerAngles); }
+            set { localEulerAngles = parentTransform == null ? value : Wrap(value - parentTransform.eulerAngles); }
+        }
+
         public Quaternion rotation
         {
             get { return new Quaternion { eulerAngles = eulerAngles }; }
+            set { eulerAngles = value.eulerAngles; }
         }
 
         public int childCount
@@ -267,8 +275,12 @@ namespace UnityEngine
 
         public void Rotate(Vector3 euler)
         {
-            var e = eulerAngles + euler;
-            eulerAngles = new Vector3((e.x % 360 + 360) % 360, (e.y % 360 + 360) % 360, (e.z % 360 + 360) % 360);
+            localEulerAngles = Wrap(localEulerAngles + euler);
+        }
+
+        static Vector3 Wrap(Vector3 e)
+        {
+            return new Vector3((e.x % 360 + 360) % 360, (e.y % 360 + 360) % 360, (e.z % 360 + 360) % 360);
         }
     }
 
