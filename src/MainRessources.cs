@@ -70,15 +70,15 @@ public class MainRessources : MonoBehaviour
         {
 
             //Euer gehalt
-            GameObject[] Objecteschen;
+            GameObject[] Objects;
 
 
-            Objecteschen = GameObject.FindGameObjectsWithTag("Interact");
-            for (int i = 0; i < Objecteschen.Length; i++)
+            Objects = GameObject.FindGameObjectsWithTag("Interact");
+            for (int i = 0; i < Objects.Length; i++)
             {
-                if (Objecteschen[i].GetComponent<Worker>() == null)
+                if (Objects[i].GetComponent<Worker>() == null)
                     continue;
-                Money -= Objecteschen[i].GetComponent<Worker>().Salary;
+                Money -= Objects[i].GetComponent<Worker>().Salary;
             }
         }
         // HUD UPDATE

@@ -25,9 +25,9 @@ public class NPCInteracter : Interacter
             if (Mathf.Abs(difference) > 4)
             {
                 transform.position += new Vector3(-0.3f, 0, 0);
-                GameObject Stair1 = GameObject.Find("Stair0");
+                GameObject stair = GameObject.Find("Stair0");
                 Vector3 NPCpos = transform.position;
-                if (NPCpos.x<Stair1.transform.position.x)
+                if (NPCpos.x<stair.transform.position.x)
                     transform.position =new Vector3( transform.position.x,target.transform.position.y,0);
             }
 

@@ -61,9 +61,9 @@ public class Room : MonoBehaviour
 
     public void playgame()
     {
-        var a = Instantiate(game);
-        a.GetComponent<Interaction>().Called();
-        Object.DestroyObject(a);
+        var go = Instantiate(game);
+        go.GetComponent<Interaction>().Called();
+        Object.DestroyObject(go);
 
     }
     public List<GameObject> getArbeiter()
@@ -91,10 +91,10 @@ public class Room : MonoBehaviour
         for (int i = 0; i < arb.Count && i < Personal; i++)
         {
             string Name = arb[i].GetComponent<Worker>().Name;
-            int Indey = MoneyGain_s.IndexOf(Name);
-            if (Indey < 0)
+            int index = MoneyGain_s.IndexOf(Name);
+            if (index < 0)
                 continue;
-            Money += MoneyGain_i[Indey];
+            Money += MoneyGain_i[index];
         }
         return Money;
     }

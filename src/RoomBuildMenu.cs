@@ -25,8 +25,8 @@ public class RoomBuildMenu : SmallMenu
         int mon = GameObject.Find("Main").GetComponent<MainRessources>().Money;
         if (mon > Money[currentImage])
         {
-            var a = Instantiate(Buildable[currentImage]);
-            a.transform.position = OriginRoom.transform.position;
+            var room = Instantiate(Buildable[currentImage]);
+            room.transform.position = OriginRoom.transform.position;
             Destroy(OriginRoom);
             GameObject.Find("Main").GetComponent<MainRessources>().Money -= Money[currentImage];
         }
