@@ -58,7 +58,7 @@ public class MainRessources : MonoBehaviour
         //bullethell
         if (Polizei > 100)
         {
-            var a = runBulletHell(PolizeiLvL);
+            runBulletHell(PolizeiLvL);
             Polizei = 0;
             PolizeiLvL += 1;
         }

@@ -16,7 +16,7 @@ public class PartController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        greenNumber = (int)Mathf.Round(Mathf.Clamp((float)greenNumber, 1f, 8f));
+        greenNumber = (int)Mathf.Round(Mathf.Clamp(greenNumber, 1f, 8f));
         spawnedParts = SpawnParts(GetPositions(greenNumber,8));
     }
 
@@ -64,7 +64,6 @@ public class PartController : MonoBehaviour
         foreach (var part in parts)
         {
             var relative = (part.GetComponent<MakeTriangle>().turnAngle - rotation) %360;
-            var angle = part.GetComponent<MakeTriangle>().angle;
             var upperBorder = relative + part.GetComponent<MakeTriangle>().angle;
 
             if ((relative <= 0 && upperBorder >= 0) || (relative <= 360 && upperBorder >= 360))
